@@ -94,7 +94,7 @@ namespace AddRemoveFromFiles
 		/// menuItem3. Only the Encoding menu handlers change it, and it is not saved between
 		/// sessions.
 		/// </summary>
-		private Encoding encoding = Encoding.GetEncoding(1255);
+		internal Encoding encoding = Encoding.GetEncoding(1255);
 		
 		public Form1()
 		{
@@ -518,7 +518,6 @@ namespace AddRemoveFromFiles
 			// cbPattern
 			// 
 			this.cbPattern.Checked = ((bool)(settingsReader.GetValue("cbPattern.Checked", typeof(bool))));
-			this.cbPattern.CheckState = System.Windows.Forms.CheckState.Checked;
 			this.cbPattern.Location = new System.Drawing.Point(700, 43);
 			this.cbPattern.Name = "cbPattern";
 			this.cbPattern.Size = new System.Drawing.Size(60, 24);
@@ -1078,7 +1077,7 @@ namespace AddRemoveFromFiles
 		/// <summary>
 		/// Processes the folder's matching files first, then each subfolder recursively.
 		/// </summary>
-		private void ProcessFolder(String path,FileProcessDelegate spDelegate)
+		internal void ProcessFolder(String path,FileProcessDelegate spDelegate)
 		{
 			string fileLocation = null;
 			try
