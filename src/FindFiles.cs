@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Windows.Forms;
 using General;
 
@@ -17,7 +16,6 @@ namespace AddRemoveFromFiles
 		private System.Windows.Forms.ListBox lstFiles;
 		private System.Windows.Forms.Button btnAccept;
 		private Form1 mainForm;
-		private ArrayList found = new ArrayList();
 
 		public FindFiles(Form1 form)
 		{
@@ -104,7 +102,6 @@ namespace AddRemoveFromFiles
 				this.txtFind.Focus();
 				return;
 			}
-			this.found.Clear();
 			this.lstFiles.Items.Clear();
 			string[] paths;
 			if(mainForm.txtPath.Text.IndexOf("~~ Special Search ~~") != -1 && mainForm.txtPath.Tag is string[])
@@ -118,8 +115,8 @@ namespace AddRemoveFromFiles
 				else if(System.IO.Directory.Exists(path))
 					mainForm.ProcessFolder(path,new Form1.FileProcessDelegate(CheckFile));
 			}
-			this.btnAccept.Enabled = this.found.Count > 0;
-			if(this.found.Count == 0)
+			this.btnAccept.Enabled = this.lstFiles.Items.Count > 0;
+			if(this.lstFiles.Items.Count == 0)
 				MessageBox.Show("No file contains \"" + this.txtFind.Text + "\".","Batch Editor",MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
 		}
 
@@ -127,15 +124,16 @@ namespace AddRemoveFromFiles
 		{
 			if(GeneralFunctions.GetStringFromFile(filePath,mainForm.encoding).IndexOf(this.txtFind.Text) != -1)
 			{
-				this.found.Add(filePath);
 				this.lstFiles.Items.Add(filePath);
 			}
 		}
 
 		private void btnAccept_Click(object sender, System.EventArgs e)
 		{
-			mainForm.txtPath.Tag = (string[])this.found.ToArray(typeof(string));
-			mainForm.txtPath.Text = "~~ Special Search ~~ " + this.found.Count + " files containing \"" + this.txtFind.Text + "\"";
+			string[] files = new string[this.lstFiles.Items.Count];
+			this.lstFiles.Items.CopyTo(files,0);
+			mainForm.txtPath.Tag = files;
+			mainForm.txtPath.Text = "~~ Special Search ~~ " + files.Length + " files containing \"" + this.txtFind.Text + "\"";
 			this.Close();
 		}
 	}
