@@ -1058,7 +1058,12 @@ namespace AddRemoveFromFiles
 
 				if(System.IO.File.Exists(path))
 				{
-					spDelegate(path);
+					try
+					{
+						spDelegate(path);
+					}
+					catch(Exception ex)
+					{MessageBox.Show("Error! File=" + System.IO.Path.GetFileName(path) + " Message=" + ex.Message);}
 				}
 				else if(System.IO.Directory.Exists(path))
 				{
@@ -1091,7 +1096,13 @@ namespace AddRemoveFromFiles
 					// becomes ".txt", which matches "a.Txt" after lower-casing.
 					if(cbPattern.Checked || System.IO.Path.GetExtension(file).ToLower() == ("." + txtExtension.Text.Trim().ToLower().Replace(".",""))) //its ok to check the extension..because we have a valid extension!!
 					{
-						spDelegate(file);
+						// A file that fails is reported and the run goes on with the rest.
+						try
+						{
+							spDelegate(file);
+						}
+						catch(Exception ex)
+						{MessageBox.Show("Error! File=" + System.IO.Path.GetFileName(file) + " Message=" + ex.Message);}
 					}
 				}
 				foreach(String folder in System.IO.Directory.GetDirectories(path))
@@ -1242,9 +1253,12 @@ namespace AddRemoveFromFiles
 			{
 				try
 				{
-					float currSize = this.CreateGraphics().MeasureString(item.Text,lstInfo.Font).Width;
-					if(currSize > maxSize)
-						maxSize = currSize;
+					using(Graphics graphics = this.CreateGraphics())
+					{
+						float currSize = graphics.MeasureString(item.Text,lstInfo.Font).Width;
+						if(currSize > maxSize)
+							maxSize = currSize;
+					}
 				}catch{}
 			}
 			this.columnHeader1.Width = Convert.ToInt32(maxSize);
