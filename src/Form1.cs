@@ -1058,12 +1058,7 @@ namespace AddRemoveFromFiles
 
 				if(System.IO.File.Exists(path))
 				{
-					try
-					{
-						spDelegate(path);
-					}
-					catch(Exception ex)
-					{MessageBox.Show("Error! File=" + System.IO.Path.GetFileName(path) + " Message=" + ex.Message);}
+					ProcessFile(path,spDelegate);
 				}
 				else if(System.IO.Directory.Exists(path))
 				{
@@ -1077,6 +1072,20 @@ namespace AddRemoveFromFiles
 			affected.ForeColor = Color.Red;
 			this.lstInfo.Items.Add(affected);
 			lstInfo.EnsureVisible(affected.Index);
+		}
+
+		/// <summary>
+		/// Runs the action on one file. A file that fails is reported and the run goes on with the
+		/// rest.
+		/// </summary>
+		private void ProcessFile(String file,FileProcessDelegate spDelegate)
+		{
+			try
+			{
+				spDelegate(file);
+			}
+			catch(Exception ex)
+			{MessageBox.Show("Error! File=" + System.IO.Path.GetFileName(file) + " Message=" + ex.Message);}
 		}
 
 		/// <summary>
@@ -1096,13 +1105,7 @@ namespace AddRemoveFromFiles
 					// becomes ".txt", which matches "a.Txt" after lower-casing.
 					if(cbPattern.Checked || System.IO.Path.GetExtension(file).ToLower() == ("." + txtExtension.Text.Trim().ToLower().Replace(".",""))) //its ok to check the extension..because we have a valid extension!!
 					{
-						// A file that fails is reported and the run goes on with the rest.
-						try
-						{
-							spDelegate(file);
-						}
-						catch(Exception ex)
-						{MessageBox.Show("Error! File=" + System.IO.Path.GetFileName(file) + " Message=" + ex.Message);}
+						ProcessFile(file,spDelegate);
 					}
 				}
 				foreach(String folder in System.IO.Directory.GetDirectories(path))
