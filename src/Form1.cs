@@ -37,7 +37,7 @@ namespace AddRemoveFromFiles
 		private System.Windows.Forms.Label label7;
 		private System.Windows.Forms.Label label6;
 		private System.Windows.Forms.GroupBox groupBox4;
-		private System.Windows.Forms.TextBox txtAddTextToBegining;
+		private System.Windows.Forms.TextBox txtAddTextToBeginning;
 		private System.Windows.Forms.TextBox txtAddTextToEnd;
 		/// <summary>
 		/// Text holds one path or several joined with ';'. Tag holds a string[] of paths, which
@@ -54,7 +54,7 @@ namespace AddRemoveFromFiles
 		private System.Windows.Forms.TextBox txtRemoveText;
 		private System.Windows.Forms.CheckBox cbRemoveLines;
 		private System.Windows.Forms.TextBox txtRemoveLines;
-		private System.Windows.Forms.Button btnAddToBeginig;
+		private System.Windows.Forms.Button btnAddToBeginning;
 		private System.Windows.Forms.Button btnAddToEnd;
 		private System.Windows.Forms.Button btnReplaceText;
 		private System.Windows.Forms.Button btnRemoveText;
@@ -63,7 +63,7 @@ namespace AddRemoveFromFiles
 		/// Shared multiline editor that is laid over whichever read-only list box is being edited.
 		/// Its Tag holds that box.
 		/// </summary>
-		private System.Windows.Forms.TextBox txtMuliText;
+		private System.Windows.Forms.TextBox txtMultiText;
 		private System.Windows.Forms.Button btnMultiRemoveLines;
 		private System.Windows.Forms.Button btnMultiRemoveText;
 		private System.Windows.Forms.Button btnMultiToReplace;
@@ -115,7 +115,7 @@ namespace AddRemoveFromFiles
 			this.components = new System.ComponentModel.Container();
 			AppSettingsReader settingsReader = new AppSettingsReader();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
-			this.txtAddTextToBegining = new System.Windows.Forms.TextBox();
+			this.txtAddTextToBeginning = new System.Windows.Forms.TextBox();
 			this.label3 = new System.Windows.Forms.Label();
 			this.txtAddTextToEnd = new System.Windows.Forms.TextBox();
 			this.label4 = new System.Windows.Forms.Label();
@@ -124,7 +124,7 @@ namespace AddRemoveFromFiles
 			this.button1 = new System.Windows.Forms.Button();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.btnAddToEnd = new System.Windows.Forms.Button();
-			this.btnAddToBeginig = new System.Windows.Forms.Button();
+			this.btnAddToBeginning = new System.Windows.Forms.Button();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.txtToReplaceWith = new System.Windows.Forms.TextBox();
 			this.label7 = new System.Windows.Forms.Label();
@@ -151,7 +151,7 @@ namespace AddRemoveFromFiles
 			this.txtExtension = new System.Windows.Forms.TextBox();
 			this.label8 = new System.Windows.Forms.Label();
 			this.button2 = new System.Windows.Forms.Button();
-			this.txtMuliText = new System.Windows.Forms.TextBox();
+			this.txtMultiText = new System.Windows.Forms.TextBox();
 			this.lstInfo = new System.Windows.Forms.ListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.mainMenu1 = new System.Windows.Forms.MainMenu(this.components);
@@ -170,13 +170,13 @@ namespace AddRemoveFromFiles
 			this.groupBox4.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// txtAddTextToBegining
+			// txtAddTextToBeginning
 			// 
-			this.txtAddTextToBegining.Location = new System.Drawing.Point(15, 50);
-			this.txtAddTextToBegining.Name = "txtAddTextToBegining";
-			this.txtAddTextToBegining.Size = new System.Drawing.Size(320, 20);
-			this.txtAddTextToBegining.TabIndex = 6;
-			this.txtAddTextToBegining.Text = ((string)(settingsReader.GetValue("txtAddTextToBegining.Text", typeof(string))));
+			this.txtAddTextToBeginning.Location = new System.Drawing.Point(15, 50);
+			this.txtAddTextToBeginning.Name = "txtAddTextToBeginning";
+			this.txtAddTextToBeginning.Size = new System.Drawing.Size(320, 20);
+			this.txtAddTextToBeginning.TabIndex = 6;
+			this.txtAddTextToBeginning.Text = ((string)(settingsReader.GetValue("txtAddTextToBegining.Text", typeof(string))));
 			// 
 			// label3
 			// 
@@ -231,11 +231,11 @@ namespace AddRemoveFromFiles
 			// groupBox1
 			// 
 			this.groupBox1.Controls.Add(this.btnAddToEnd);
-			this.groupBox1.Controls.Add(this.btnAddToBeginig);
+			this.groupBox1.Controls.Add(this.btnAddToBeginning);
 			this.groupBox1.Controls.Add(this.label3);
 			this.groupBox1.Controls.Add(this.label4);
 			this.groupBox1.Controls.Add(this.txtAddTextToEnd);
-			this.groupBox1.Controls.Add(this.txtAddTextToBegining);
+			this.groupBox1.Controls.Add(this.txtAddTextToBeginning);
 			this.groupBox1.Location = new System.Drawing.Point(20, 105);
 			this.groupBox1.Name = "groupBox1";
 			this.groupBox1.Size = new System.Drawing.Size(415, 145);
@@ -252,14 +252,14 @@ namespace AddRemoveFromFiles
 			this.btnAddToEnd.Text = "Go";
 			this.btnAddToEnd.Click += new System.EventHandler(this.btnAddToEnd_Click);
 			// 
-			// btnAddToBeginig
+			// btnAddToBeginning
 			// 
-			this.btnAddToBeginig.Location = new System.Drawing.Point(340, 50);
-			this.btnAddToBeginig.Name = "btnAddToBeginig";
-			this.btnAddToBeginig.Size = new System.Drawing.Size(50, 20);
-			this.btnAddToBeginig.TabIndex = 7;
-			this.btnAddToBeginig.Text = "Go";
-			this.btnAddToBeginig.Click += new System.EventHandler(this.btnAddToBeginig_Click);
+			this.btnAddToBeginning.Location = new System.Drawing.Point(340, 50);
+			this.btnAddToBeginning.Name = "btnAddToBeginning";
+			this.btnAddToBeginning.Size = new System.Drawing.Size(50, 20);
+			this.btnAddToBeginning.TabIndex = 7;
+			this.btnAddToBeginning.Text = "Go";
+			this.btnAddToBeginning.Click += new System.EventHandler(this.btnAddToBeginning_Click);
 			// 
 			// groupBox2
 			// 
@@ -549,20 +549,20 @@ namespace AddRemoveFromFiles
 			this.button2.Text = "F&older";
 			this.button2.Click += new System.EventHandler(this.button2_Click_1);
 			// 
-			// txtMuliText
+			// txtMultiText
 			// 
-			this.txtMuliText.AcceptsReturn = true;
-			this.txtMuliText.AcceptsTab = true;
-			this.txtMuliText.BackColor = System.Drawing.Color.AntiqueWhite;
-			this.txtMuliText.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.txtMuliText.Location = new System.Drawing.Point(430, 115);
-			this.txtMuliText.Multiline = true;
-			this.txtMuliText.Name = "txtMuliText";
-			this.txtMuliText.ScrollBars = System.Windows.Forms.ScrollBars.Both;
-			this.txtMuliText.Size = new System.Drawing.Size(160, 95);
-			this.txtMuliText.TabIndex = 21;
-			this.txtMuliText.Visible = false;
-			this.txtMuliText.Leave += new System.EventHandler(this.txtMuliText_Leave);
+			this.txtMultiText.AcceptsReturn = true;
+			this.txtMultiText.AcceptsTab = true;
+			this.txtMultiText.BackColor = System.Drawing.Color.AntiqueWhite;
+			this.txtMultiText.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			this.txtMultiText.Location = new System.Drawing.Point(430, 115);
+			this.txtMultiText.Multiline = true;
+			this.txtMultiText.Name = "txtMultiText";
+			this.txtMultiText.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+			this.txtMultiText.Size = new System.Drawing.Size(160, 95);
+			this.txtMultiText.TabIndex = 21;
+			this.txtMultiText.Visible = false;
+			this.txtMultiText.Leave += new System.EventHandler(this.txtMultiText_Leave);
 			// 
 			// lstInfo
 			// 
@@ -665,7 +665,7 @@ namespace AddRemoveFromFiles
 			this.BackColor = System.Drawing.Color.Tan;
 			this.ClientSize = new System.Drawing.Size(882, 608);
 			this.Controls.Add(this.lstInfo);
-			this.Controls.Add(this.txtMuliText);
+			this.Controls.Add(this.txtMultiText);
 			this.Controls.Add(this.groupBox4);
 			this.Controls.Add(this.groupBox1);
 			this.Controls.Add(this.groupBox3);
@@ -730,16 +730,16 @@ namespace AddRemoveFromFiles
 		{
 			// Opens or moves the editor when it is hidden or is attached to another box. A second
 			// call for the same box while open commits and hides it instead.
-			if(!this.txtMuliText.Visible || this.txtMuliText.Tag != textbox)
+			if(!this.txtMultiText.Visible || this.txtMultiText.Tag != textbox)
 			{
 				// Before moving to a new box, the items typed for the previous owner are saved
 				// back to its Tag and summary.
-				if(this.txtMuliText.Visible)
+				if(this.txtMultiText.Visible)
 				{
-					TextBox origBox = (TextBox)this.txtMuliText.Tag;
+					TextBox origBox = (TextBox)this.txtMultiText.Tag;
 					// A multiline TextBox separates lines with CRLF, so splitting on '\n' leaves a
 					// trailing '\r' on lines. CleanLines strips these before the bits are used.
-					string[] lines = this.txtMuliText.Text.Split('\n');
+					string[] lines = this.txtMultiText.Text.Split('\n');
 					Button origButton = (Button)origBox.Parent.Controls[origBox.Parent.Controls.GetChildIndex(origBox)+1];
 					origBox.Tag = lines;
 					// For example, lines {"foo","bar"} give the summary "foo" AND "bar" with
@@ -752,22 +752,22 @@ namespace AddRemoveFromFiles
 				}
 				string[] s = (string[])textbox.Tag;
 				if(s != null)
-					this.txtMuliText.Text = String.Join("\n",s);
+					this.txtMultiText.Text = String.Join("\n",s);
 				else 
-					this.txtMuliText.Text = "";
-				this.txtMuliText.Visible = true;
+					this.txtMultiText.Text = "";
+				this.txtMultiText.Visible = true;
 				// The list boxes sit inside group boxes while the editor is a direct child of the
 				// form, so the group box offset is added.
-				this.txtMuliText.Top = textbox.Top + textbox.Parent.Top;
-				this.txtMuliText.Left = textbox.Left + textbox.Parent.Left;
-				this.txtMuliText.Width = textbox.Width; 
-				this.txtMuliText.Tag = textbox;
+				this.txtMultiText.Top = textbox.Top + textbox.Parent.Top;
+				this.txtMultiText.Left = textbox.Left + textbox.Parent.Left;
+				this.txtMultiText.Width = textbox.Width; 
+				this.txtMultiText.Tag = textbox;
 			}
 			else 
 			{
-				// Commit path, reached again by a second click, Enter or txtMuliText_Leave. Tag
+				// Commit path, reached again by a second click, Enter or txtMultiText_Leave. Tag
 				// gets the raw lines and Text the quoted summary.
-				string[] lines = this.txtMuliText.Text.Split('\n');
+				string[] lines = this.txtMultiText.Text.Split('\n');
 				textbox.Tag = lines;
 				if(lines.Length > 0)
 				{ 
@@ -785,7 +785,7 @@ namespace AddRemoveFromFiles
 				{
 					textbox.Text = "";
 				}
-				this.txtMuliText.Visible = false;
+				this.txtMultiText.Visible = false;
 			}
 		}
 
@@ -830,12 +830,12 @@ namespace AddRemoveFromFiles
 			}
 		}
 
-		private void btnAddToBeginig_Click(object sender, System.EventArgs e)
+		private void btnAddToBeginning_Click(object sender, System.EventArgs e)
 		{
-			if(this.txtAddTextToBegining.Text.Trim() == String.Empty)
+			if(this.txtAddTextToBeginning.Text.Trim() == String.Empty)
 			{
 				MessageBox.Show("Please enter the text to add to the begining of the files.","Batch Editor",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
-				this.txtAddTextToBegining.Focus();
+				this.txtAddTextToBeginning.Focus();
 			}
 			else
 			{
@@ -844,7 +844,7 @@ namespace AddRemoveFromFiles
 				// Clearing first makes Items.Count below reflect this run only.
 				this.lstInfo.Items.Clear();
 
-				ProcessAllFiles(new FileProcessDelegate(AddToBegining));
+				ProcessAllFiles(new FileProcessDelegate(AddToBeginning));
 				// ProcessAllFiles adds a summary row whenever it finishes, so the count is zero
 				// only when it returned early.
 				if(lstInfo.Items.Count == 0)
@@ -856,9 +856,9 @@ namespace AddRemoveFromFiles
 		/// Every file passed in is rewritten and listed without a change check. For example, text
 		/// "X" and file "a\r\nb" become "X\r\na\r\nb".
 		/// </summary>
-		private void AddToBegining(string filePath)
+		private void AddToBeginning(string filePath)
 		{ 
-			string strNewText = this.txtAddTextToBegining.Text.Trim();
+			string strNewText = this.txtAddTextToBeginning.Text.Trim();
 			string file = General.GeneralFunctions.GetStringFromFile(filePath,encoding);
 			General.GeneralFunctions.WriteStringToFile(filePath,strNewText + System.Environment.NewLine + file,encoding);
 			AddLineTolstInfo(filePath);
@@ -885,7 +885,7 @@ namespace AddRemoveFromFiles
 		}
 
 		/// <summary>
-		/// Like AddToBegining but appends. For example, file "a" and text "X" become "a\r\nX".
+		/// Like AddToBeginning but appends. For example, file "a" and text "X" become "a\r\nX".
 		/// </summary>
 		private void AddToEnd(string filePath)
 		{ 
@@ -1170,11 +1170,11 @@ namespace AddRemoveFromFiles
 			return cleaned;
 		}
 
-		private void txtMuliText_Leave(object sender, System.EventArgs e)
+		private void txtMultiText_Leave(object sender, System.EventArgs e)
 		{
 			// Leaving the editor commits it to its owner, because the owner matches Tag and the
 			// editor is visible.
-			TextBox origBox = (TextBox)this.txtMuliText.Tag;
+			TextBox origBox = (TextBox)this.txtMultiText.Tag;
 			Button origButton = (Button)origBox.Parent.Controls[origBox.Parent.Controls.GetChildIndex(origBox)+1];
 			DisplayMultiBox(origBox,origButton);
 		}
@@ -1203,7 +1203,7 @@ namespace AddRemoveFromFiles
 			doc.SelectSingleNode("//add[@key='txtPath.Tag']").Attributes["value"].Value = String.Join(((char)0xffff).ToString(),(string[])this.txtPath.Tag);
 			doc.SelectSingleNode("//add[@key='txtExtension.Text']").Attributes["value"].Value = this.txtExtension.Text;
 			doc.SelectSingleNode("//add[@key='cbPattern.Checked']").Attributes["value"].Value = this.cbPattern.Checked.ToString();
-			doc.SelectSingleNode("//add[@key='txtAddTextToBegining.Text']").Attributes["value"].Value = this.txtAddTextToBegining.Text;
+			doc.SelectSingleNode("//add[@key='txtAddTextToBegining.Text']").Attributes["value"].Value = this.txtAddTextToBeginning.Text;
 			doc.SelectSingleNode("//add[@key='txtAddTextToEnd.Text']").Attributes["value"].Value = this.txtAddTextToEnd.Text;
 			doc.SelectSingleNode("//add[@key='txtToReplaceWith.Text']").Attributes["value"].Value = this.txtToReplaceWith.Text;
 			doc.SelectSingleNode("//add[@key='txtRemoveLines.Text']").Attributes["value"].Value = this.txtRemoveLines.Text;

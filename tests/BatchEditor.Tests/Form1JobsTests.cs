@@ -30,8 +30,8 @@ namespace BatchEditor.Tests
 			string a = WriteFile("a.txt","a"), b = WriteFile("b.txt","b"), c = WriteFile("c.txt","c");
 			form.txtPath.Text = a + ";" + b;
 			form.txtExtension.Text = "txt";
-			Get<TextBox>(form,"txtAddTextToBegining").Text = " X ";
-			Click("btnAddToBeginig");
+			Get<TextBox>(form,"txtAddTextToBeginning").Text = " X ";
+			Click("btnAddToBeginning");
 			Assert.Equal("X" + Environment.NewLine + "a",File.ReadAllText(a));
 			Assert.Equal("X" + Environment.NewLine + "b",File.ReadAllText(b));
 			Assert.Equal("c",File.ReadAllText(c));

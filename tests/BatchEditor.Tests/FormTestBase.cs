@@ -53,7 +53,7 @@ namespace BatchEditor.Tests
 		protected void TypeBits(string button,string lines)
 		{
 			Click(button);
-			Get<TextBox>(form,"txtMuliText").Text = lines;
+			Get<TextBox>(form,"txtMultiText").Text = lines;
 			Click(button);
 		}
 	}
