@@ -750,9 +750,9 @@ namespace AddRemoveFromFiles
 					else 
 						origBox.Text = "";
 				}
-				string[] s = (string[])textbox.Tag;
-				if(s != null)
-					this.txtMultiText.Text = String.Join("\n",s);
+				string[] savedLines = (string[])textbox.Tag;
+				if(savedLines != null)
+					this.txtMultiText.Text = String.Join("\n",savedLines);
 				else 
 					this.txtMultiText.Text = "";
 				this.txtMultiText.Visible = true;
@@ -771,10 +771,10 @@ namespace AddRemoveFromFiles
 				textbox.Tag = lines;
 				if(lines.Length > 0)
 				{ 
-					string s = String.Join("\" AND \"",lines);
-					if(s.Length > 0)
+					string joined = String.Join("\" AND \"",lines);
+					if(joined.Length > 0)
 					{
-						textbox.Text = "\"" + s + "\"";
+						textbox.Text = "\"" + joined + "\"";
 					}
 					else 
 					{
@@ -920,9 +920,9 @@ namespace AddRemoveFromFiles
 		/// </summary>
 		private void RemoveLines(string filePath)
 		{ 
-			string[] seperator = CleanLines((string[])txtRemoveLines.Tag);
+			string[] textBits = CleanLines((string[])txtRemoveLines.Tag);
 			string file = General.GeneralFunctions.GetStringFromFile(filePath,encoding);
-			string fileRemoved = General.GeneralFunctions.RemoveAllLinesContaining(cbRemoveLines.Checked,file,seperator);
+			string fileRemoved = General.GeneralFunctions.RemoveAllLinesContaining(cbRemoveLines.Checked,file,textBits);
 			if(file != fileRemoved)
 			{
 				General.GeneralFunctions.WriteStringToFile(filePath,fileRemoved,encoding);
@@ -1067,8 +1067,7 @@ namespace AddRemoveFromFiles
 			}
 			// The count is taken before the summary row is added, so it equals the files logged in
 			// this run. Red marks the row so lstInfo_DoubleClick skips it.
-			int affectedNums = this.lstInfo.Items.Count;
-			ListViewItem affected = new ListViewItem(affectedNums.ToString() + " Files Affected");
+			ListViewItem affected = new ListViewItem(this.lstInfo.Items.Count.ToString() + " Files Affected");
 			affected.ForeColor = Color.Red;
 			this.lstInfo.Items.Add(affected);
 			lstInfo.EnsureVisible(affected.Index);
@@ -1138,12 +1137,12 @@ namespace AddRemoveFromFiles
 			}
 			if(!cbPattern.Checked)
 			{
-				String extenison = txtExtension.Text.Trim().ToLower();
-				int temp = extenison.IndexOf(".");
-				if(temp != -1)
+				String extension = txtExtension.Text.Trim().ToLower();
+				int dotIndex = extension.IndexOf(".");
+				if(dotIndex != -1)
 				{
-					extenison = extenison.Substring(temp+1);
-					if(MessageBox.Show("The file extension chosen is invalid.\nDo you wish to proceed on all files with the extension \"" + extenison + "\"?" ,"Batch Editor", MessageBoxButtons.OKCancel,MessageBoxIcon.Question) == DialogResult.Cancel)
+					extension = extension.Substring(dotIndex+1);
+					if(MessageBox.Show("The file extension chosen is invalid.\nDo you wish to proceed on all files with the extension \"" + extension + "\"?" ,"Batch Editor", MessageBoxButtons.OKCancel,MessageBoxIcon.Question) == DialogResult.Cancel)
 					{
 						txtExtension.Focus();
 						return false;
@@ -1151,8 +1150,8 @@ namespace AddRemoveFromFiles
 				}
 				// Worked cases: "txt" becomes "*.txt". ".txt" becomes "*.txt" after the user
 				// confirms. "a.b.c" keeps the text after the first dot and becomes "*.b.c".
-				extenison = "*." + extenison;
-				txtExtension.Text = extenison;
+				extension = "*." + extension;
+				txtExtension.Text = extension;
 				cbPattern.Checked = true;
 			}
 			return true;
